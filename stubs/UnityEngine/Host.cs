@@ -28,7 +28,7 @@ namespace UnityEngine
         // A GameObject kept out of the scene until Instantiate clones it.
         public static GameObject Prefab(string name)
         {
-            var go = new GameObject(name) { inScene = false };
+            var go = new GameObject(name);
             Runtime.objects.Remove(go);
             return go;
         }

@@ -7,14 +7,9 @@ namespace UnityEngine
 {
     public class Object
     {
-        private string objectName;
         internal bool destroyed;
 
-        public virtual string name
-        {
-            get { return objectName; }
-            set { objectName = value; }
-        }
+        public string name { get; set; }
 
         internal virtual bool IsDestroyed => destroyed;
 
@@ -34,8 +29,7 @@ namespace UnityEngine
 
         public static void DontDestroyOnLoad(Object target)
         {
-            var go = target as GameObject ?? ((Component)target).gameObject;
-            go.kept = true;
+            ((GameObject)target).kept = true;
         }
 
         private static bool IsNull(Object o) => ReferenceEquals(o, null) || o.IsDestroyed;
@@ -59,7 +53,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true;
-        internal bool inScene;
         internal bool kept;
 
         public GameObject() : this("New Game Object") { }
@@ -70,15 +63,12 @@ namespace UnityEngine
             var t = new Transform { gameObject = this };
             components.Add(t);
             transform = t;
-            inScene = true;
             Runtime.objects.Add(this);
         }
 
         public Transform transform { get; }
 
         public GameObject gameObject => this;
-
-        public bool activeSelf => active;
 
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -119,8 +109,6 @@ namespace UnityEngine
             foreach (var child in transform.children)
                 child.gameObject.Collect(found);
         }
-
-        internal override bool IsDestroyed => destroyed;
     }
 
     public class Component : Object
@@ -129,17 +117,9 @@ namespace UnityEngine
 
         public Transform transform => gameObject.transform;
 
-        public override string name
-        {
-            get { return gameObject.name; }
-            set { gameObject.name = value; }
-        }
-
         internal override bool IsDestroyed => gameObject.destroyed;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
 
         // A copy for Instantiate; components holding collections override it.
         internal virtual Component Copy() => (Component)MemberwiseClone();
@@ -149,7 +129,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
 
-        internal bool Running => enabled && gameObject.inScene && gameObject.activeInHierarchy && !gameObject.destroyed;
+        internal bool Running => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour

@@ -5,7 +5,6 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public float gravityScale = 1f;
-        public float mass = 1f;
 
         public Vector2 position
         {
@@ -13,10 +12,10 @@ namespace UnityEngine
             set { transform.position = value; }
         }
 
-        // The default force mode over one physics step of 0.02 s.
+        // The default force mode over one physics step of 0.02 s, on a mass of 1.
         public void AddForce(Vector2 force)
         {
-            velocity += force / mass * 0.02f;
+            velocity += force * 0.02f;
         }
     }
 
