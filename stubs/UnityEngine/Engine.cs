@@ -59,12 +59,6 @@ namespace UnityEngine
 
         public static void SetFloat(string key, float value) => Set(key, value);
 
-        public static void DeleteAll()
-        {
-            values.Clear();
-            Save();
-        }
-
         private static void Set(string key, object value)
         {
             values[key] = value;
