@@ -12,6 +12,9 @@ public class LevelTests : Play
     private static GameObject[] Clones(string prefix) =>
         Host.SceneObjects.Where(go => go.name.StartsWith(prefix + ".")).ToArray();
 
+    // Lets enemies pass through the hero, for tests of other things than death.
+    private static void KeepHeroAlive() => Hero.GetComponent<Collider2D>().enabled = false;
+
     // Starts a level as a player does: Start on the home screen, else a first touch.
     private static void StartLevel(int level)
     {
@@ -83,7 +86,7 @@ public class LevelTests : Play
         Assert.Equal(100f, GameControl.instance.Timer);
         Assert.Contains("Timer 0.00 0.00 text=100", Run("show"));
         Run("touch 900 800");
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(90);
         Assert.Equal(98.5f, GameControl.instance.Timer, 2);
         Assert.Contains("text=98", Run("show"));
@@ -94,7 +97,7 @@ public class LevelTests : Play
     public void EnemiesSpawnPastTheRightEdgeCrossAndAreRemoved()
     {
         StartLevel(1);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(1);
         GameObject first = Assert.Single(Clones("Level1Enemy"));
         Assert.Equal(2.8125f + 0.6f, first.transform.position.x, 3);
@@ -112,7 +115,7 @@ public class LevelTests : Play
     public void WavesGrowWithTheElapsedTime()
     {
         StartLevel(1);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(1);
         GameControl.instance.Timer = 33f;
         Frames(3);
@@ -126,7 +129,7 @@ public class LevelTests : Play
     public void LaterLevelsSpawnWavesPastTheRightEdge(int level, string spawner)
     {
         StartLevel(level);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         for (int i = 0; i < 200 && Clones(spawner).Length == 0; i++)
         {
             Frames(1);
@@ -147,7 +150,7 @@ public class LevelTests : Play
         Frames(30);
         Assert.Equal(0f, Clones(spawner)[0].GetComponent<Rigidbody2D>().velocity.y);
         Run("touch 900 800");
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(10);
         GameObject enemy = Clones(spawner)[0];
         Assert.True(enemy.GetComponent<Rigidbody2D>().velocity.y * direction > 0);
@@ -199,7 +202,7 @@ public class LevelTests : Play
     {
         PlayerPrefs.SetInt(PrefKeys.SETTINGS_DIFFICULTY, difficulty);
         StartLevel(4);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         GameControl.instance.Timer = 0.01f;
         Frames(1);
         Assert.Equal(-1f, PlayerPrefs.GetFloat(timeKey, 0f));
@@ -243,7 +246,7 @@ public class LevelTests : Play
     public void HomeUnpausesSavesTheBestTimeAndGoesHome()
     {
         StartLevel(2);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(60);
         Run("click Pause", "click Home");
         Assert.Equal(1f, Time.timeScale);
@@ -294,7 +297,7 @@ public class LevelTests : Play
         Assert.Equal(0f, Find("Background1").transform.position.y);
         Assert.Equal(y, item.transform.position.y);
         Run("touch 900 800");
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         Frames(60);
         Assert.Equal(-1f, Find("Background1").transform.position.y, 2);
         Assert.Equal(y - 0.9f, item.transform.position.y, 2);
@@ -310,7 +313,7 @@ public class LevelTests : Play
     public void SceneryBelowTheScreenIsRecycledAboveIt(int level, string scenery)
     {
         StartLevel(level);
-        Hero.GetComponent<Collider2D>().enabled = false;
+        KeepHeroAlive();
         GameObject item = Clones(scenery)[0];
         item.transform.position = new Vector3(0f, -8f, 0f);
         Find("Background1").transform.position = new Vector3(0f, -11.5f, 0f);
