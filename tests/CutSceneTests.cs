@@ -70,6 +70,20 @@ public class CutSceneTests : Play
         Assert.Equal(next, Scene);
     }
 
+    [Theory]
+    [InlineData("Level1To2Scene", "level1_to_level2_first")]
+    [InlineData("Level2To3Scene", "level2_to_level3_first")]
+    [InlineData("Level3To4Scene", "level3_to_level4_first")]
+    public void LaterLevelCutSceneHidesSkipInItsLastSixtyFrames(string scene, string firstKey)
+    {
+        PlayerPrefs.SetInt(firstKey, 0);
+        Enter(scene);
+        Frames(239);
+        Assert.True(Shown("Skip"));
+        Frames(2);
+        Assert.False(Shown("Skip"));
+    }
+
     [Fact]
     public void FadeLoadsTheSceneOnceCoveredThenRemovesItself()
     {
