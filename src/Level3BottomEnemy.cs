@@ -75,7 +75,7 @@ public class Level3BottomEnemy : MonoBehaviour
 
     float PositionX()
     {
-        return Random.Range(-cameraSize.x / 2 + scale * spriteSize.x / 2, cameraSize.x / 2 + scale * spriteSize.x / 2);
+        return Random.Range(-cameraSize.x / 2 + scale * spriteSize.x / 2, cameraSize.x / 2 - scale * spriteSize.x / 2);
     }
 
     float PositionY()

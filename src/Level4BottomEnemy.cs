@@ -97,7 +97,7 @@ public class Level4BottomEnemy : MonoBehaviour
     // camera's x-position
     private float PositionX(int i)
     {
-        float position = Random.Range(-cameraSize.x / 2f + scale * spriteSizes[i].x / 2f, cameraSize.x / 2f + scale * spriteSizes[i].x / 2f);
+        float position = Random.Range(-cameraSize.x / 2f + scale * spriteSizes[i].x / 2f, cameraSize.x / 2f - scale * spriteSizes[i].x / 2f);
         return position;
     }
 

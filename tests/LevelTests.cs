@@ -157,6 +157,19 @@ public class LevelTests : Play
         Assert.NotNull(enemy.GetComponent<Collider2D>());
     }
 
+    // The view is 5.625 wide and a bottom item 1.2, so it must start between -2.2125 and 2.2125.
+    [Theory]
+    [InlineData(3, "Level3BottomEnemy")]
+    [InlineData(4, "Level4BottomEnemy")]
+    public void BottomEnemiesStartWhollyInsideTheViewWidth(int level, string spawner)
+    {
+        for (int i = 0; i < 60; i++)
+        {
+            Enter("Level" + level + "Scene");
+            Assert.InRange(Clones(spawner)[0].transform.position.x, -2.2126f, 2.2126f);
+        }
+    }
+
     [Fact]
     public void TouchingAnEnemyKillsTheHeroAndRestartsTheLevel()
     {
