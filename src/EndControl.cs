@@ -12,7 +12,7 @@ public class EndControl : MonoBehaviour {
     private int vsyncprevious;
 
     private void Start() {
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         videoPlayer = videoObj.GetComponent<VideoPlayer>();
         videoPlayer.loopPointReached += OnMovieFinished;
         vsyncprevious = QualitySettings.vSyncCount;

@@ -139,7 +139,7 @@ public class Level4Enemy : MonoBehaviour
     private void GenerateEnemy(GameObject obj)
     {
         // instantiate enemy
-        GameObject bg = (GameObject)Instantiate(obj, Position(obj), Quaternion.identity);
+        GameObject bg = Instantiate(obj, Position(obj), Quaternion.identity);
 
         // sorting order
         SpriteRenderer spriteRenderer = bg.GetComponent<SpriteRenderer>();

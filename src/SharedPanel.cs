@@ -33,7 +33,7 @@ public class SharedPanel : MonoBehaviour
         PlayerPrefs.SetInt(PrefKeys.SETTINGS_NOSOUND, noSound);
 
         noSound = PlayerPrefs.GetInt(PrefKeys.SETTINGS_NOSOUND, 0);
-        AudioListener.volume = (float)(1 - noSound);
+        AudioListener.volume = 1 - noSound;
         SetSoundButton(noSound == 0);
     }
 }

@@ -70,7 +70,7 @@ public class StoryControl : MonoBehaviour
                 QualitySettings.vSyncCount = vsyncprevious;
             }
 
-            if (videoPlayer.frame > (float)videoPlayer.frameCount - 60f)
+            if (videoPlayer.frame > videoPlayer.frameCount - 60f)
             {
                 skipBtn.gameObject.SetActive(false);
             }
