@@ -8,8 +8,7 @@ public static class Initiate {
     public static void Fade(string scene, Color col, float damp) {
        var init = new GameObject();
        init.name = "Fader";
-       init.AddComponent<Fader>();
-       var fader = init.GetComponent<Fader>();
+       var fader = init.AddComponent<Fader>();
        fader.fadeDamp = damp;
        fader.fadeScene = scene;
        fader.fadeColor = col;

@@ -52,7 +52,7 @@ public class Level1To2Control : MonoBehaviour
     private void Update()
     {
 	    // Read every frame so that toggling sound mutes audio track 0 during playback.
-	    bool noSound = PlayerPrefs.GetInt(PrefKeys.SETTINGS_NOSOUND, 0) == 1 ? true : false;
+	    bool noSound = PlayerPrefs.GetInt(PrefKeys.SETTINGS_NOSOUND, 0) == 1;
 	    videoPlayer.SetDirectAudioMute(0, noSound);
 	    if (!videoPlayer.isPlaying) {
 		    QualitySettings.vSyncCount = vsyncprevious;	

@@ -97,15 +97,13 @@ public class Level4BottomEnemy : MonoBehaviour
     // camera's x-position
     private float PositionX(int i)
     {
-        float position = Random.Range(-cameraSize.x / 2f + scale * spriteSizes[i].x / 2f, cameraSize.x / 2f - scale * spriteSizes[i].x / 2f);
-        return position;
+        return Random.Range(-cameraSize.x / 2f + scale * spriteSizes[i].x / 2f, cameraSize.x / 2f - scale * spriteSizes[i].x / 2f);
     }
 
     // camera's y-position
     private float PositionY(int i)
     {
-        float position = -cameraSize.y / 2f - scale * spriteSizes[i].y / 2f;
-        return position;
+        return -cameraSize.y / 2f - scale * spriteSizes[i].y / 2f;
     }
 
     // if item flies out of camera

@@ -115,8 +115,7 @@ public class Level4TopBackgroundItem : MonoBehaviour
     // camera's x-position
     private float PositionX(int itemIndex)
     {
-        float position = Random.Range((spriteSizes[itemIndex].x - cameraSize.x) / 2f, (cameraSize.x - spriteSizes[itemIndex].x) / 2f);
-        return position;
+        return Random.Range((spriteSizes[itemIndex].x - cameraSize.x) / 2f, (cameraSize.x - spriteSizes[itemIndex].x) / 2f);
     }
 
     // camera's y-position

@@ -107,8 +107,7 @@ public class Level4TopEnemy : MonoBehaviour
     // camera's x-position
     private float PositionX(int i)
     {
-        float position = Random.Range((spriteSizes[i].x - cameraSize.x) / 2f, (cameraSize.x - spriteSizes[i].x) / 2f);
-        return position;
+        return Random.Range((spriteSizes[i].x - cameraSize.x) / 2f, (cameraSize.x - spriteSizes[i].x) / 2f);
     }
 
     // camera's y-position

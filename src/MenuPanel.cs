@@ -57,8 +57,7 @@ public class MenuPanel : MonoBehaviour
 
     public void startBtnClick()
     {
-        Vector2 dirForce = Vector2.zero;
-        dirForce = new Vector2(0.0f, 150);
+        Vector2 dirForce = new Vector2(0.0f, 150);
 
         Rigidbody2D rb2d = hero.GetComponent<Rigidbody2D>();
         rb2d.gravityScale = 1;

@@ -78,8 +78,7 @@ public class SettingsPanel : MonoBehaviour
 
         if (easy[0] <= 0 && easy[1] <= 0 && easy[2] <= 0 && easy[3] <= 0)
         {
-            Color c = new Color();
-            c = MediumHero.color;
+            Color c = MediumHero.color;
             c.a = 255f;
             MediumHero.color = c;
 
@@ -92,8 +91,7 @@ public class SettingsPanel : MonoBehaviour
 
         if (medium[0] <= 0 && medium[1] <= 0 && medium[2] <= 0 && medium[3] <= 0)
         {
-            Color c = new Color();
-            c = HardHero.color;
+            Color c = HardHero.color;
             c.a = 255f;
             HardHero.color = c;
 
