@@ -16,8 +16,8 @@ public class Hero : MonoBehaviour
         get
         {
             Vector2 borderSize = cameraSize / 2;
-            Vector2 sizee = scale * spriteSize / 2;
-            return (transform.position.x <= -borderSize.x + sizee.x || transform.position.y <= -borderSize.y + sizee.y || transform.position.x >= borderSize.x - sizee.x || transform.position.y >= borderSize.y - sizee.y);
+            Vector2 halfSize = scale * spriteSize / 2;
+            return (transform.position.x <= -borderSize.x + halfSize.x || transform.position.y <= -borderSize.y + halfSize.y || transform.position.x >= borderSize.x - halfSize.x || transform.position.y >= borderSize.y - halfSize.y);
         }
     }
 

@@ -77,10 +77,10 @@ public class Level2TopEnemy : MonoBehaviour
 
             if (items[i].transform.position.y < PositionY(-1))
             {
-                int randIndex = (i == rows) ? 1 : 0;
+                int itemIndex = (i == rows) ? 1 : 0;
                 items[i].transform.rotation = originalRotation;
                 items[i].transform.Rotate(Rotation);
-                items[i].transform.position = new Vector3(PositionX(randIndex), PositionY(rows), 0);
+                items[i].transform.position = new Vector3(PositionX(itemIndex), PositionY(rows), 0);
             }
         }
     }

@@ -33,9 +33,9 @@ public class Level4BackgroundItem : MonoBehaviour
     {
         get
         {
-            float minScale = Mathf.Min(cameraSize.x / spriteSize.x, cameraSize.y / rows / spriteSize.y);
-            minScale = Mathf.Min(minScale, maxScale);
-            float randScale = Random.Range(minScale / 2, minScale);
+            float scale = Mathf.Min(cameraSize.x / spriteSize.x, cameraSize.y / rows / spriteSize.y);
+            scale = Mathf.Min(scale, maxScale);
+            float randScale = Random.Range(scale / 2, scale);
             return new Vector2(randScale, randScale);
         }
     }

@@ -139,11 +139,11 @@ public class Level4Enemy : MonoBehaviour
     private void GenerateEnemy(GameObject obj)
     {
         // instantiate enemy
-        GameObject bg = Instantiate(obj, Position(obj), Quaternion.identity);
+        GameObject enemy = Instantiate(obj, Position(obj), Quaternion.identity);
 
         // sorting order
-        SpriteRenderer spriteRenderer = bg.GetComponent<SpriteRenderer>();
-        spriteRenderer.sortingOrder = (int)(-100 * bg.transform.position.y);
+        SpriteRenderer spriteRenderer = enemy.GetComponent<SpriteRenderer>();
+        spriteRenderer.sortingOrder = (int)(-100 * enemy.transform.position.y);
 
         // speed
         float speed = Random.Range(1f, 2f);
@@ -152,14 +152,14 @@ public class Level4Enemy : MonoBehaviour
         float scale = Random.Range(MIN_SCALE, MAX_SCALE);
 
         // scale sprite size
-        bg.transform.localScale = new Vector3(scale, scale, 1);
+        enemy.transform.localScale = new Vector3(scale, scale, 1);
 
         // adjust speed
-        var rigidbody2D = bg.GetComponent<Rigidbody2D>();
+        var rigidbody2D = enemy.GetComponent<Rigidbody2D>();
         rigidbody2D.velocity = new Vector2(-speed / scale, 0);
 
         // add to list
-        currentEnemies.Add(bg);
+        currentEnemies.Add(enemy);
     }
 
     // update enemies
